@@ -91,6 +91,14 @@ public class Host
         return child;
     }
 
+    static GameObject Banner(string name, GameObject canvas)
+    {
+        GameObject banner = Child(name, canvas);
+        banner.AddComponent<Image>().enabled = false;
+        banner.AddComponent<Animation>().endEvent = "OnShowContinuebtn";
+        return banner;
+    }
+
     static GameObject Ball()
     {
         GameObject player = new GameObject("Player");
@@ -132,14 +140,8 @@ public class Host
         ss.TimeUI = Text("Time");
         ss.pc = pc;
         GameObject canvas = new GameObject("Canvas");
-        foreach (string name in new[] { "Complete", "BreakRecord" })
-        {
-            GameObject banner = Child(name, canvas);
-            banner.AddComponent<Image>().enabled = false;
-            banner.AddComponent<Animation>().endEvent = "OnShowContinuebtn";
-        }
-        ss.completeUI = canvas.transform.children[0].gameObject;
-        ss.breakrecordUI = canvas.transform.children[1].gameObject;
+        ss.completeUI = Banner("Complete", canvas);
+        ss.breakrecordUI = Banner("BreakRecord", canvas);
         StartUImsg startUImsg = canvas.AddComponent<StartUImsg>();
         startUImsg.pc = pc;
         startUImsg.ss = ss;
