@@ -62,7 +62,7 @@ public class scoreSystem : MonoBehaviour {
         if (score>=8)
         {
             timeflag = false;
-           bool breakscore=ScoreSort();
+           breakscore=ScoreSort();
             if (breakscore)
             {
                 breakrecordUI.GetComponent<Image>().enabled=true;
