@@ -99,7 +99,7 @@ public class scoreSystem : MonoBehaviour {
         }
         if (listItem.Count < 10)
         {
-            listItem.Add(new Item((listItem.Count + 1), (float)newscore));
+            listItem.Add(new Item((listItem.Count + 1), newscore));
         }
         //成绩写入json
         StringBuilder sb = new StringBuilder();
